@@ -1,0 +1,10 @@
+/// <summary>
+/// Values run from 0 in declared order; reordering renumbers them.
+/// </summary>
+public enum HomeState {
+	Intro,
+	Season,
+	Level,
+	Settings,
+	Sale
+};
