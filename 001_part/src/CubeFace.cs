@@ -379,6 +379,7 @@ public class CubeFace : MonoBehaviour, ITouchable
 		side.cube.Parts_Remove_Complete ();
 
         SceneGame.instance.Edit_FlatFaceAdd(cube.facesFlat.IndexOf(this));
+        if (SceneGame.instance.designer.active) SceneGame.instance.designer.SetFace(this);
         SceneGame.instance.background.Event_Touch_Up();
 	}
 

@@ -8,7 +8,7 @@ using System;
 public class LevelTrigger
 {
 	public enum Type : int { Flip, Win, Remove }
-	public enum Outcome : int { NextLevel, Dialog, Action }
+	public enum Outcome : int { NextLevel, Dialog, Action, Win }
 	
 	public Type type;
 	public Outcome success;

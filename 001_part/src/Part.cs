@@ -18,7 +18,8 @@ public class Part : MonoBehaviour, ITouchable
 	{
 		Projection,
 		Folding,
-		Universal
+		Universal,
+		None = Projection
 	}
 	
 	public PartDefinition definition;

@@ -19,7 +19,7 @@ namespace jaldatec.system
 			// reaches 0; a 0.5 delay starts at -0.5.
 			this.elapsed = -p_delay;
 			this._initialized = false;
-			this._active = false;
+			this._active = true;
 		}
 
 		public Boolean isComplete
