@@ -12,9 +12,11 @@ public static class GameCenterUtil {
 	}
 	
 	public static void SaveAchievement(string id) {
+		GameCenter.ReportAchievement(id, OnSaveAchievement);
 	}
 	
 	public static void ShowAchievements() {
+		GameCenter.ShowAchievements();
 	}
 	
 	/// <summary>

@@ -10,6 +10,7 @@ public class StoreManager
 	private bool _isBuying;
 	
 	public static string KEY_VERSION = "QinkVersion";
+	public static string PRODUCT_ID = "fullversion";
 	
 	private StoreManager() {
 		
@@ -39,6 +40,7 @@ public class StoreManager
 	
 	public void RequestProductData()
 	{
+		Billing.RequestProductData( PRODUCT_ID );
 	}
 	
 	public void Buy()
@@ -49,6 +51,7 @@ public class StoreManager
 			return;
 		}
 		_isBuying = true;
+		Billing.Buy( PRODUCT_ID );
 	}
 	
 	public bool IsFullVersion() 
@@ -59,10 +62,16 @@ public class StoreManager
 	
 	private void SetCallbacks() 
 	{
+		Billing.productListFailed += OnProductListFailed;
+		Billing.purchaseFailed += OnPurchaseFailed;
+		Billing.purchaseCancelled += OnPurchaseCancelled;
+		Billing.receiptValidated += OnReceiptValidated;
+		Billing.receiptFailed += OnReceiptFailed;
 	}
 	
 	private void GetSavedTransactions()
 	{
+		Billing.RestoreTransactions();
 	}
 	
 	private void OnProductListFailed( string result ) 

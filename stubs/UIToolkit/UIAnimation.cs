@@ -13,6 +13,7 @@ public class UIAnimation
 	internal readonly bool alpha;
 	readonly float duration;
 	readonly float startTime;
+	float elapsed;
 	readonly Vector3 from;
 	readonly Vector3 to;
 	readonly Func<float, float> ease;
@@ -31,7 +32,10 @@ public class UIAnimation
 	/// <summary>Sets the sprite's value for this frame; true once the target is reached.</summary>
 	internal bool Step()
 	{
-		float t = duration > 0 ? Mathf.Clamp01((Time.time - startTime) / duration) : 1;
+		// Time runs from the frame after the one that started the animation.
+		if (Time.time == startTime) return false;
+		elapsed += Time.deltaTime;
+		float t = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
 		Vector3 v = t < 1 ? from + (to - from) * ease(t) : to;
 		if (alpha) sprite.alpha = v.x;
 		else sprite.position = v;

@@ -43,7 +43,7 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null) go.DestroyNow();
+				if (!go.destroyed && go.transform.parent == null) go.DestroyNow();
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();

@@ -9,6 +9,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		bool _active = true;
+		Transform _transform;
 
 		public string tag = "Untagged";
 		public int layer;
@@ -21,7 +22,7 @@ namespace UnityEngine
 		{
 			this.name = name;
 			Engine.objects.Add(this);
-			AddComponent<Transform>();
+			_transform = AddComponent<Transform>();
 		}
 
 		public GameObject(string name, params Type[] components) : this(name)
@@ -36,7 +37,7 @@ namespace UnityEngine
 
 		public Transform transform
 		{
-			get { return (Transform)components[0]; }
+			get { return _transform; }
 		}
 
 		/// <summary>The object's own flag, as in the engine of this era: children keep theirs.</summary>
