@@ -28,6 +28,8 @@ public static class Program
 		Application.dataPath = Path.GetFullPath(dataFolder);
 		Engine.PlayerPrefsPath = Path.Combine(Application.dataPath, "playerprefs.txt");
 		HomeScene.MoreGamesUrl = "file://" + Path.Combine(AppContext.BaseDirectory, "moregames", "moregames.xml");
+		// The project's script execution order: the touch list is refreshed before the scripts read it.
+		Engine.executionOrder[typeof(TouchAmazonSafe)] = -100;
 		Engine.RegisterScene(SceneHome.NAME, () => { Console.WriteLine("scene: " + SceneHome.NAME); HomeScene.Build(); });
 		Engine.RegisterScene(SceneGame.NAME, () => { Console.WriteLine("scene: " + SceneGame.NAME); GameScene.Build(); });
 		Engine.LoadScene(SceneHome.NAME);

@@ -31,6 +31,15 @@ namespace UnityEngine
 
 		internal static int frameCount;
 
+		/// <summary>
+		/// Script execution order, as the engine's project settings give it: components of these types
+		/// run before (negative) or after (positive) the others, which run in the order added.
+		/// </summary>
+		public static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
+
+		/// <summary>Told of every finished WWW request, so a driver can see what the game asked for.</summary>
+		public static Action<WWW> onRequest;
+
 		/// <summary>File that PlayerPrefs are kept in.</summary>
 		public static string PlayerPrefsPath = "playerprefs.txt";
 
@@ -118,7 +127,7 @@ namespace UnityEngine
 				}
 			}
 
-			foreach (Component c in components.ToArray())
+			foreach (Component c in Ordered())
 			{
 				if (c.destroyed || !c.gameObject.active) continue;
 				if (c is Behaviour && !((Behaviour)c).enabled) continue;
@@ -172,6 +181,14 @@ namespace UnityEngine
 				pendingLevel = null;
 				LoadScene(name);
 			}
+		}
+
+		static IEnumerable<Component> Ordered()
+		{
+			Component[] all = components.ToArray();
+			if (executionOrder.Count == 0) return all;
+			int order;
+			return System.Linq.Enumerable.OrderBy(all, c => executionOrder.TryGetValue(c.GetType(), out order) ? order : 0);
 		}
 
 		/// <summary>The nearest collider under the pointer, seen from the main camera.</summary>

@@ -43,6 +43,7 @@ namespace UnityEngine
 				error = e.Message;
 			}
 			isDone = true;
+			if (Engine.onRequest != null) Engine.onRequest(this);
 		}
 
 		public byte[] bytes
