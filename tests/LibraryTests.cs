@@ -111,21 +111,23 @@ namespace Tests
 			int calls = 0;
 			anim.__completed = delegate(GameObject o) { calls++; };
 
-			anim.Play(0.2f, Animator.Mode.Loop);
-			Engine.Wait(0.3f);
+			// 0.11 s a loop: the fifth frame, at 0.125 s, wraps to 0.015 s.
+			anim.Play(0.11f, Animator.Mode.Loop);
+			Engine.Wait(0.2f);
 			Assert.True(anim.active);
 			Assert.Equal(0, calls);
-			Assert.Equal(0.1f, anim.time, 3);
-			Near(new Vector3(2.5f, 0, 0), anim.transform.position);
+			Assert.Equal(0.09f, anim.time, 4);
+			float ratio = 0.09f / 0.11f;
+			Near(new Vector3(10 * ratio * ratio, 0, 0), anim.transform.position);
 
 			anim.ignoreTimeJump = true;
 			int rate = Application.targetFrameRate;
 			Application.targetFrameRate = 2;
 			Engine.Step();
 			Application.targetFrameRate = rate;
-			Assert.Equal(0.1f, anim.time, 3);
+			Assert.Equal(0.09f, anim.time, 4);
 			Engine.Step();
-			Assert.Equal(0.125f, anim.time, 3);
+			Assert.Equal(0.005f, anim.time, 4);
 		}
 
 		[Fact]
@@ -482,8 +484,8 @@ namespace Tests
 			GuiDebug.Log("b");
 			debug.enabled = false;
 			GuiDebug.Log("c");
-			Assert.Equal("a\nb", GuiBuffer());
 			Engine.Step();
+			Assert.Equal("a\nb", GuiBuffer());
 
 			debug.enabled = true;
 			for (int i = 3; i <= 71; i++) GuiDebug.Log("m" + i);

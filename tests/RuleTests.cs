@@ -193,6 +193,7 @@ namespace Tests
 		{
 			LibraryTests.Fresh();
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			int level = Player.levelIndex;
 			Player.progress = new List<PlayerProgress>();
 			Player.Levels_Start(3);
 			Player.time = 30.5f;
@@ -210,6 +211,8 @@ namespace Tests
 			PlayerProgress p = Player.Progress_GetFromIndex(3);
 			Assert.Equal(new object[] { 2, 2, 30.5f }, new object[] { p.starts, p.wins, p.bestTime });
 			Assert.Equal(-1f, Player.Progress_GetFromIndex(5).bestTime);
+			Player.progress = new List<PlayerProgress>();
+			Player.levelIndex = level;
 		}
 
 		[Fact]
