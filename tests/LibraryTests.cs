@@ -43,7 +43,7 @@ namespace Tests
 			Application.targetFrameRate = 32;
 			List<float> seen = new List<float>();
 			bool completeAtLast = false;
-			TimeAction action = TimeBehaviour.Add(0.125f, 0.25f, delegate(TimeAction a) { seen.Add(a.elapsed); completeAtLast = a.isComplete; });
+			TimeAction action = TimeBehaviour.Add(0.125f, 0.2f, delegate(TimeAction a) { seen.Add(a.elapsed); completeAtLast = a.isComplete; });
 			TimeBehaviour.Add(action);
 			int removedSteps = 0;
 			TimeAction removed = TimeBehaviour.Add(1f, delegate(TimeAction a) { removedSteps++; });
@@ -61,7 +61,7 @@ namespace Tests
 
 			// The removal is queued: the action steps once more in that frame, then never again.
 			Assert.Equal(5, removedSteps);
-			Assert.Equal(new List<float> { 0f, 0.03125f, 0.0625f, 0.09375f, 0.125f, 0.15625f, 0.1875f, 0.21875f, 0.25f }, seen);
+			Assert.Equal(new List<float> { 0f, 0.03125f, 0.0625f, 0.09375f, 0.125f, 0.15625f, 0.1875f, 0.2f }, seen);
 			Assert.True(completeAtLast);
 			Assert.True(action.isComplete);
 		}
@@ -239,15 +239,17 @@ namespace Tests
 			seq.sequence = new Texture2D[5];
 			for (int i = 0; i < 5; i++) seq.sequence[i] = new Texture2D(1, 1) { name = "t" + i };
 
-			seq.Play(1f, 0, TextureSequence.Mode.Loop);
+			seq.Play(0.91f, 0, TextureSequence.Mode.Loop);
 			Engine.Wait(0.3f);
 			Assert.Equal(1, seq.frame);
 			Assert.NotNull(r.material.mainTexture);
 			Engine.Wait(0.25f);
 			Assert.Equal(2, seq.frame);
-			Engine.Wait(0.5f);
+			// The loop wraps at 0.925 s to 0.015 s, so 1.15 s in it is 0.24 s, past a quarter.
+			Engine.Wait(0.6f);
 			Assert.True(seq.active);
-			Assert.Equal(0, seq.frame);
+			Assert.Equal(0.24f, seq.time, 4);
+			Assert.Equal(1, seq.frame);
 
 			seq.Play(1f, 0, TextureSequence.Mode.OneShot);
 			Engine.Wait(1.1f);
@@ -324,7 +326,7 @@ namespace Tests
 			List<Line3D> lines = new List<Line3D> {
 				new Line3D(new Vector3(0, 0, 0), new Vector3(1, 0, 0)),
 				new Line3D(new Vector3(2, 0, 0), new Vector3(1, 0, 0)),
-				new Line3D(new Vector3(0, 0, 0), new Vector3(0, 0, 1))
+				new Line3D(new Vector3(0, 0, 1), new Vector3(0, 0, 0))
 			};
 			Line3D.Optimise(ref lines, 0.99f, 0.01f);
 
@@ -395,18 +397,19 @@ namespace Tests
 			Fresh();
 			SpriteManager sm = new GameObject("sm").AddComponent<SpriteManager>();
 			Texture2D sheet = new Texture2D(4, 4) { name = "sheet" };
-			for (int y = 0; y < 4; y++)
-				for (int x = 0; x < 4; x++) sheet.SetPixel(x, y, new Color(x / 10f, y / 10f, 0, 1));
+			Color[] pixels = new Color[16];
+			for (int i = 0; i < 16; i++) pixels[i] = new Color(i % 4 / 10f, i / 4 / 10f, 0, 1);
+			sheet.SetPixels(0, 0, 4, 4, pixels);
 			sm.textures.Add(sheet);
 
 			Texture2D bottom = sm.Textures_SheetSlice("sheet", new Rect(1, 0, 2, 1));
 			Assert.Equal(2, bottom.width);
-			Near(new Color(0.1f, 0, 0, 1), bottom.GetPixel(0, 0));
-			Near(new Color(0.2f, 0, 0, 1), bottom.GetPixel(1, 0));
+			Near(new Color(0.1f, 0, 0, 1), bottom.GetPixels(0, 0, 1, 1)[0]);
+			Near(new Color(0.2f, 0, 0, 1), bottom.GetPixels(1, 0, 1, 1)[0]);
 
 			Texture2D top = new Texture2D(2, 1);
 			sm.Textures_SheetSlice("sheet", new Rect(1, 0, 2, 1), ref top);
-			Near(new Color(0.1f, 0.3f, 0, 1), top.GetPixel(0, 0));
+			Near(new Color(0.1f, 0.3f, 0, 1), top.GetPixels(0, 0, 1, 1)[0]);
 			Color[] cols = null;
 			sm.Textures_SheetSlice_Color("sheet", new Rect(2, 1, 1, 2), ref cols);
 			Assert.Equal(2, cols.Length);
@@ -415,7 +418,7 @@ namespace Tests
 
 			Assert.Null(sm.Textures_SheetSlice("none", new Rect(0, 0, 1, 1)));
 			sm.Textures_SheetSlice("none", new Rect(0, 0, 2, 1), ref top);
-			Near(new Color(0.1f, 0.3f, 0, 1), top.GetPixel(0, 0));
+			Near(new Color(0.1f, 0.3f, 0, 1), top.GetPixels(0, 0, 1, 1)[0]);
 		}
 
 		[Fact]
@@ -456,8 +459,9 @@ namespace Tests
 			Engine.Step();
 
 			FXManager.instance.Make("Smoke", new Vector3(1, 2, 3));
-			Assert.Equal(1, fx.transform.childCount);
-			Transform clone = fx.transform.GetChild(0);
+			List<Transform> children = new List<Transform>();
+			foreach (Transform child in fx.transform) children.Add(child);
+			Transform clone = Assert.Single(children);
 			Assert.Equal("Smoke(Clone)", clone.name);
 			Near(new Vector3(1, 2, 3), clone.position);
 			fx.transform.position = new Vector3(10, 5, 0);

@@ -171,6 +171,8 @@ namespace Tests
 			UniversalInput.Update();
 			Assert.True(game.pressed && scene.pressed);
 			Assert.False(off.down);
+			Engine.Down(new Vector2(50, 50));
+			UniversalInput.Update();
 			UniversalInput.FlushEvents();
 			Assert.False(game.down || game.pressed || game.released);
 			Assert.Equal(new Vector2(float.MinValue, float.MinValue), game.eventPosition);
@@ -250,7 +252,9 @@ namespace Tests
 			Assert.Equal(2, LevelManager.CATALOG[14].worldIndex);
 			Assert.Equal(3, LevelManager.CATALOG[15].worldIndex);
 
-			Level level = LevelManager.CATALOG[0];
+			Level level = new Level("t", "", "", new LevelPart[0], new int[6, 1], new byte[6, 1], new LevelTrigger[] {
+				new LevelTrigger(LevelTrigger.Type.Flip, LevelTrigger.Outcome.Win, 4, null),
+				new LevelTrigger(LevelTrigger.Type.Remove, LevelTrigger.Outcome.Win, 1, null) }, Level.Season.Spring, false, false, false);
 			foreach (LevelTrigger t in level.triggers) t.triggered = true;
 			level.Reset();
 			Assert.All(level.triggers, t => Assert.False(t.triggered));

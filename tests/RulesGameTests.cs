@@ -82,4 +82,49 @@ public class RulesGameTests
 			Assert.True(Player.Progress_GetFromIndex(level).wins == 1, "level " + level);
 		}
 	}
+
+	[Fact]
+	public void Layout_FollowsTheCubesPose_OneTwoOrThreeFaces()
+	{
+		Play.Level(2);
+		Cube cube = SceneGame.instance.cube;
+		Assert.Equal(MatchMap.Layout.Face1, cube.layout);
+		Play.Run("key RightArrow", "wait 0.5");
+		Assert.Equal(MatchMap.Layout.Face2Horizontal, cube.layout);
+		Play.Run("key DownArrow", "wait 0.5");
+		Assert.Equal(3, cube.facesFlat.Count);
+		Assert.Contains(cube.layout, new[] { MatchMap.Layout.Face3Up, MatchMap.Layout.Face3Down, MatchMap.Layout.Face3Left, MatchMap.Layout.Face3Right });
+		Play.Run("key UpArrow", "wait 0.5", "key LeftArrow", "wait 0.5", "key UpArrow", "wait 0.5");
+		Assert.Equal(MatchMap.Layout.Face2Vertical, cube.layout);
+		Play.Run("key DownArrow", "wait 0.5");
+		Assert.Equal(MatchMap.Layout.Face1, cube.layout);
+		Vector3 euler = cube.cube.transform.eulerAngles;
+		Assert.Equal(Mathf.Round(euler.y), euler.y);
+	}
+
+	[Fact]
+	public void MaterialFilter_AFoldNeedsEmptyFaces_ATileMixesOnAColouredOne()
+	{
+		Play.Level(9);
+		Play.Run("key UpArrow", "wait 0.5");
+		Play.Drag(Play.Part(1), Play.Face(0));
+		Assert.Equal(Game.RYB[1], SceneGame.instance.cube.sides[0].faces[0].color);
+		Play.Drag(Play.Part(0), Play.Face(0));
+		Assert.Single(SceneGame.instance.parts.parts);
+		Assert.Equal(Vector3.zero, SceneGame.instance.cube.sides[5].faces[0].color);
+	}
+
+	[Fact]
+	public void WinCheck_AMatchWithPartsLeftFails()
+	{
+		Play.Start();
+		Engine.Step();
+		LevelManager.CATALOG[1].parts = new LevelPart[] { new LevelPart(0, 0, Part.PartMaterial.Projection), new LevelPart(0, 0, Part.PartMaterial.Projection) };
+		Player.levelIndex = 1;
+		Application.LoadLevel(SceneGame.NAME);
+		Play.Run("wait 2");
+		Play.Drag(Play.Part(0), Play.Face(0));
+		Assert.True(Play.Dialog("dialogLevelFail"));
+		Assert.Equal(0, Player.Progress_GetFromIndex(1).wins);
+	}
 }

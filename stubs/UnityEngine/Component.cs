@@ -128,8 +128,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine();
@@ -140,35 +138,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)Engine.Call(this, methodName, null));
-		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Engine.coroutines)
-				if (c.owner == this) c.done = true;
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = -1 });
-		}
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.invokes.RemoveAll(t => t.owner == this);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.invokes.RemoveAll(t => t.owner == this && t.method == methodName);
 		}
 
 		public static void print(object message)

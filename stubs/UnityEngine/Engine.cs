@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Timer> invokes = new List<Timer>();
-		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> destroys = new List<Object>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static string pendingLevel;
 
@@ -146,8 +146,7 @@ namespace UnityEngine
 			{
 				if (t.owner.destroyed) { invokes.Remove(t); continue; }
 				if (Time.time < t.due) continue;
-				if (t.rate < 0) invokes.Remove(t);
-				else t.due += t.rate > 0 ? t.rate : Time.deltaTime;
+				t.due += t.rate > 0 ? t.rate : Time.deltaTime;
 				Call(t.owner, t.method, null);
 			}
 
@@ -168,12 +167,8 @@ namespace UnityEngine
 				}
 			}
 
-			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-			{
-				if (d.Value > Time.time) continue;
-				destroys.Remove(d);
-				d.Key.DestroyNow();
-			}
+			foreach (Object d in destroys.ToArray()) d.DestroyNow();
+			destroys.Clear();
 
 			if (pendingLevel != null)
 			{
@@ -213,9 +208,9 @@ namespace UnityEngine
 			return best;
 		}
 
-		internal static void QueueDestroy(Object o, float time)
+		internal static void QueueDestroy(Object o)
 		{
-			destroys.Add(new KeyValuePair<Object, float>(o, time));
+			destroys.Add(o);
 		}
 
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
@@ -236,13 +231,6 @@ namespace UnityEngine
 			return found.Invoke(target, found.GetParameters().Length == 0 ? null : new object[] { value });
 		}
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				foreach (Type t in a.GetTypes())
-					if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return t;
-			return null;
-		}
 	}
 
 	public static class Time

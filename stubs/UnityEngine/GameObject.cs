@@ -12,7 +12,6 @@ namespace UnityEngine
 		Transform _transform;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -23,11 +22,6 @@ namespace UnityEngine
 			this.name = name;
 			Engine.objects.Add(this);
 			_transform = AddComponent<Transform>();
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public GameObject gameObject
@@ -72,11 +66,6 @@ namespace UnityEngine
 			Attach(c);
 			c.Awaken();
 			return c;
-		}
-
-		public Component AddComponent(string className)
-		{
-			return AddComponent(Engine.FindType(className));
 		}
 
 		internal void Attach(Component c)
@@ -195,7 +184,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(name);
 			copy.tag = tag;
-			copy.layer = layer;
 			copy._active = _active;
 			map[this] = copy;
 			Transform t = copy.transform;

@@ -68,13 +68,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object o)
 		{
-			Destroy(o, 0);
-		}
-
-		public static void Destroy(Object o, float t)
-		{
-			if (IsNull(o)) return;
-			Engine.QueueDestroy(o, Time.time + t);
+			if (!IsNull(o)) Engine.QueueDestroy(o);
 		}
 
 		public static void DestroyImmediate(Object o)
@@ -86,8 +80,6 @@ namespace UnityEngine
 		{
 			GameObject go = original as GameObject;
 			if (go != null) return go.Clone();
-			Component c = original as Component;
-			if (c != null) return c.gameObject.Clone().GetComponent(c.GetType());
 			Object o = original.Copy();
 			o.name = original.name + "(Clone)";
 			return o;

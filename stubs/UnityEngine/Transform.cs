@@ -36,21 +36,6 @@ namespace UnityEngine
 			return b == 0 ? a : a / b;
 		}
 
-		public Transform root
-		{
-			get { return _parent == null ? this : _parent.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
