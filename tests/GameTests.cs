@@ -107,8 +107,11 @@ public class GameTests
 	public void Win_SavesProgress_SpinsTheCube_OpensTheDialog_AndNextGoesOn()
 	{
 		Play.Level(1);
+		float mapShown = SceneGame.instance.map.transform.localPosition.y;
 		Play.Drag(Play.Part(0), Play.Face(0));
 		Assert.Contains("sound: PuzzleComplete_0", Play.Log);
+		Assert.True(SceneGame.instance.map.transform.localPosition.y > mapShown);
+		Assert.NotEqual(Quaternion.identity, cube.cube.transform.rotation);
 		Assert.Equal(1, Player.Progress_GetFromIndex(1).wins);
 		Assert.Contains("Achievement Saved", Play.Log);
 		Play.Run("wait 2");
