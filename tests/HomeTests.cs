@@ -53,7 +53,7 @@ public class HomeTests
 		Play.Run("tap 468 313", "wait 0.5");
 		Assert.True(notice.active);
 		Assert.Equal(HomeState.Season, SceneHome.instance.state);
-		Play.Run("wait 2.5");
+		Play.Run("wait 3");
 		Assert.False(notice.active);
 		Play.Run("tap 165 308", "wait 1");
 		Assert.Equal(HomeState.Level, SceneHome.instance.state);

@@ -53,6 +53,8 @@ namespace Tests
 				Assert.Empty(seen);
 				Assert.Equal(4, removedSteps);
 				TimeBehaviour.Remove(removed);
+				// Actions go on across a scene load.
+				Engine.LoadScene("Empty");
 				Engine.Step();
 				Assert.Equal(new List<float> { 0f }, seen);
 				Engine.Wait(1f);
@@ -242,7 +244,7 @@ namespace Tests
 			seq.Play(0.91f, 0, TextureSequence.Mode.Loop);
 			Engine.Wait(0.3f);
 			Assert.Equal(1, seq.frame);
-			Assert.NotNull(r.material.mainTexture);
+			Assert.Equal("t1", r.material.mainTexture.name);
 			Engine.Wait(0.25f);
 			Assert.Equal(2, seq.frame);
 			// The loop wraps at 0.925 s to 0.015 s, so 1.15 s in it is 0.24 s, past a quarter.
@@ -255,6 +257,7 @@ namespace Tests
 			Engine.Wait(1.1f);
 			Assert.False(seq.active);
 			Assert.Equal(4, seq.frame);
+			Assert.Equal("t4", r.material.mainTexture.name);
 		}
 
 		[Fact]
@@ -273,7 +276,7 @@ namespace Tests
 			Assert.Equal(4, seq.frame);
 			Engine.Wait(0.3f);
 			Assert.Equal(5, seq.frame);
-			Assert.NotEqual(new Vector4(0, 0, 0, 0), r.material.GetVector("_UV"));
+			Assert.Equal(new Vector4(0.625f, 0.875f, 0, 0), r.material.GetVector("_UV"));
 			Engine.Wait(1f);
 			Assert.False(seq.active);
 			Assert.Equal(8, seq.frame);

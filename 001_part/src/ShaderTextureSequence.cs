@@ -29,8 +29,7 @@ public class ShaderTextureSequence : MonoBehaviour {
 	public void Lerp (float xValue) {
 		// from 0, to 8 and ratio 0.5 give frame 4.
 		int aFrame = from + (int)(xValue * (to-from));
-		if(aFrame != frame) { Render(); }
-		frame = aFrame;
+		if(aFrame != frame) { frame = aFrame; Render(); }
 	}
 	public void Play (float xTime, int xStartFrame, Mode oMode) {
 		timeTotal = xTime;

@@ -28,8 +28,7 @@ public class TextureSequence : MonoBehaviour {
 	public void Lerp (float xValue) {
 		// 5 textures at ratio 0.6 give (int)2.4 = 2; the last texture shows only at ratio 1.
 		int aFrame = (int)(xValue * (sequence.Length-1));
-		if(aFrame != frame) { Render(); }
-		frame = aFrame;
+		if(aFrame != frame) { frame = aFrame; Render(); }
 	}
 	public void Play (float xTime, int xStartFrame, Mode oMode) {
 		timeTotal = xTime;

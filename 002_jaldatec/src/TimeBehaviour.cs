@@ -16,6 +16,7 @@ public class TimeBehaviour : MonoBehaviour
 
 		GameObject _go = new GameObject();
 		_go.AddComponent<TimeBehaviour>();
+		DontDestroyOnLoad(_go);
 	}
 
 	public static void Add(TimeAction p_item)

@@ -48,13 +48,11 @@ namespace UnityEngine
 			scenes[name] = builder;
 		}
 
-		/// <summary>Clears every object of the current scene and builds the named one at once.</summary>
+		/// <summary>Clears every object of the current scene (but those kept on load) and builds the named one at once.</summary>
 		public static void LoadScene(string name)
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && go.transform.parent == null) go.DestroyNow();
-			coroutines.Clear();
-			invokes.Clear();
+				if (!go.destroyed && !go.keepOnLoad && go.transform.parent == null) go.DestroyNow();
 			destroys.Clear();
 			Application.loadedLevelName = name;
 			scenes[name]();

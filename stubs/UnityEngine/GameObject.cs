@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		bool _active = true;
 		Transform _transform;
+		internal bool keepOnLoad;
 
 		public string tag = "Untagged";
 

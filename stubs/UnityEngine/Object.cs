@@ -76,6 +76,12 @@ namespace UnityEngine
 			if (!IsNull(o)) o.DestroyNow();
 		}
 
+		/// <summary>Keeps a root object when the next scene is loaded.</summary>
+		public static void DontDestroyOnLoad(Object o)
+		{
+			((GameObject)o).keepOnLoad = true;
+		}
+
 		public static Object Instantiate(Object original)
 		{
 			GameObject go = original as GameObject;
