@@ -169,7 +169,7 @@ namespace UnityEngine
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						object v = f.GetValue(c);
-						if (v != null && !(v is GameObject && f.Name == "gameObject") && map.TryGetValue(v, out object r)) f.SetValue(c, r);
+						if (v != null && map.TryGetValue(v, out object r)) f.SetValue(c, r);
 					}
 			}
 			foreach (object o in map.Values)
