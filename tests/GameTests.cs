@@ -161,7 +161,9 @@ public class GameTests
 		Assert.True(Play.Dialog("dialogPause"));
 		Play.Run("key RightArrow", "wait 1");
 		Assert.Equal(0u, cube.flipCount);
-		Play.Run("tap 140 220", "key RightArrow", "wait 1");
+		Play.Run("tap 140 220", "wait 1");
+		Assert.Equal(0u, cube.flipCount);
+		Play.Run("key RightArrow", "wait 1");
 		Assert.Equal(1u, cube.flipCount);
 
 		Play.Run("tap 604 925", "wait 0.5", "tap 320 220", "wait 3");

@@ -22,10 +22,11 @@ public class DialogManager : MonoBehaviour
 	
 	/// <summary>
 	/// Makes a GameObject named xName holding a component of type oType; oData is not used (every
-	/// caller passes null).
+	/// caller passes null). The background's press ends here, since the dialog keeps its release.
 	/// </summary>
 	public void Make(string xName, Type oType, object oData)
 	{
+		SceneGame.instance.background.Event_Touch_Up();
 		GameObject oDialog = new GameObject(xName);
 		oDialog.transform.parent = transform;
 		oDialog.AddComponent(oType);
