@@ -101,6 +101,13 @@ public class GameTests
 		Play.Run("down 320 300", "down 320 60", "up", "wait 1");
 		Assert.Single(SceneGame.instance.parts.parts);
 		Assert.Equal(1u, SceneGame.instance.parts.removeCount);
+
+		// A part lifted and swiped away at once flips nothing, then or on later frames.
+		Play.Level(3);
+		Play.Drag(Play.Part(0), Play.Face(0));
+		Play.Run("down 320 480", "wait 0.35", "down 320 300", "down 320 250", "up", "wait 1");
+		Assert.Contains("sound: LiftPiece_0", Play.Log);
+		Assert.Equal(0u, cube.flipCount);
 	}
 
 	[Fact]

@@ -238,6 +238,7 @@ public class Background : MonoBehaviour, ITouchable
         if (isWaitingToSelectPart)
         {
             isWaitingToSelectPart = false;
+            down = false;
             return;
         }
 		
