@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -94,6 +96,21 @@ public class HomeTests
 		Assert.Equal(2, Play.Log.Split("open url: https://example.com/game1").Length);
 		Play.Run("tap 323 287", "wait 1");
 		Assert.Equal(HomeState.Season, SceneHome.instance.state);
+
+		// A second image that fits worse still leaves the map's links; an image that failed to
+		// load is fetched again at the next opening.
+		string folder = Path.Combine(Path.GetTempPath(), "moregames-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "page.xml"), "<page><img src=\"more.png\" width=\"472\" height=\"708\"/>"
+			+ "<img src=\"more.png\" width=\"320\" height=\"480\"/><map><area coords=\"0,0,472,708\" href=\"https://example.com/all\"/></map></page>");
+		SoapMoreGames.instance.urlAmazon = "file://" + Path.Combine(folder, "page.xml");
+		SoapMoreGames.texture = null;
+		Play.Run("tap 576 896", "wait 1", "tap 208 430", "wait 2", "tap 320 480", "wait 0.5");
+		Assert.Contains("open url: https://example.com/all", Play.Log);
+		Assert.Null(SoapMoreGames.texture);
+		File.Copy(Path.Combine(AppContext.BaseDirectory, "moregames", "blank.png"), Path.Combine(folder, "more.png"));
+		Play.Run("tap 320 60", "wait 2", "tap 576 896", "wait 1", "tap 208 430", "wait 2");
+		Assert.NotNull(SoapMoreGames.texture);
 	}
 
 	[Fact]

@@ -201,16 +201,16 @@ public class SoapMoreGames : MonoBehaviour
 				{
 					// calculate the difference between the screen width and the texture width, the smaller the better fits
 					float diffCurrent = Math.Abs(tmpWidth - _screenSafeArea.width);
-					// With more than two children, each img replaces the previous one while it is
-					// closer to the safe-area width; the first one further away ends the loop, and
-					// any map after it is skipped.
+					// With more than two children, each img replaces the one kept so far when it is
+					// closer to the safe-area width; one further away is skipped, and the nodes after
+					// it, such as the map, are still read.
 					float diffNew		= Math.Abs (newWidth - _screenSafeArea.width);
 					
 					// if the "old" screen fits, nothing needs to change
 					if(diffNew > diffCurrent)
 					{
 						Debug.Log ("Stay with the former Size, good enough");
-						break;					
+						continue;					
 					} else
 						tmpWidth = newWidth;		
 				}
@@ -289,9 +289,13 @@ public class SoapMoreGames : MonoBehaviour
 		WWW www = new WWW( url );
 		yield return www;
 		
-		texture = www.texture;
-		
-		Debug.Log ("TEXTURE READY");
+		// A failed download leaves texture null, so the next Load fetches it again.
+		if( www.error == null )
+		{
+			texture = www.texture;
+			
+			Debug.Log ("TEXTURE READY");
+		}
 	}
 	
 	/// <summary>
@@ -330,8 +334,8 @@ public class SoapMoreGames : MonoBehaviour
 				
 		for(int counter=0; counter < iterations; counter++)
 		{
-			// Counter stops at 29, so fadeAlpha peaks at 29/30 and never reaches exactly 1.
-			fadeAlpha = counter / iterations;
+			// Runs from 1/30 up to 1.
+			fadeAlpha = (counter + 1) / iterations;
 			yield return new WaitForSeconds(timeStep);
 		}
 	}
@@ -420,9 +424,9 @@ public class SoapMoreGames : MonoBehaviour
 			if( instance.texCloseButton != null)
 			{
 				float width = widthCloseButton * Screen.width; 
-				// Height is width times the texture's width/height ratio, the inverse of the image
+				// Height is width times the texture's height/width ratio, so the image keeps its
 				// aspect.
-				float height = width * (texCloseButton.width) / (texCloseButton.height); 
+				float height = width * (texCloseButton.height) / (texCloseButton.width); 
 				
 				// calculate where the button will placed, posCloseButton stores relative values of (0-1)
 				Rect posCloseRect = new Rect(instance.posCloseButton.x * Screen.width - width / 2, 
