@@ -245,12 +245,15 @@ public class GameTests
 		try
 		{
 			Play.Level(3);
+			// An empty page goes out as the scene's name, which holds a space.
+			GoogleAnalyticsHelper.Instance.LogPage("");
 		}
 		finally
 		{
 			Engine.onRequest = null;
 		}
-		Assert.Contains(hits, w => w.url.Contains("utmp=zen3_google/game/level04") && w.url.StartsWith("http://www.google-analytics.com/__utm.gif?"));
+		Assert.Contains(hits, w => w.url.Contains("utmp=zen3_google%2fgame%2flevel04&") && w.url.StartsWith("http://www.google-analytics.com/__utm.gif?"));
+		Assert.Contains(hits, w => w.url.Contains("&utmp=Scene+Game&"));
 		Assert.Contains(hits, w => w.url.Contains("utme=5(zen3_google*level04*start)(0)"));
 		Assert.All(hits, w => Assert.StartsWith("no network here", w.error));
 	}

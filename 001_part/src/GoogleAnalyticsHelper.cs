@@ -57,7 +57,7 @@ public sealed class GoogleAnalyticsHelper
 		string k = RndNum + "." + CookieNumber + "." + getEpochTime+ "." +  getEpochTime+ "." +  getEpochTime + ".2" + WWW.EscapeURL(";") + WWW.EscapeURL("+");
 		
 		string Source = "utmcsr" + q + "(direct)" + p + "utmccn" + q + "(direct)" + p + "utmcmd" + q + "(none)"+ WWW.EscapeURL(";");
-		string z = RndNum + "." + getEpochTime + "2.2.2."+ Source;
+		string z = RndNum + "." + getEpochTime + ".2.2."+ Source;
 		
 		// An empty page falls back to the current scene name.
 		if (page.Length == 0) page = Application.loadedLevelName;
@@ -78,7 +78,7 @@ public sealed class GoogleAnalyticsHelper
 		locations.Add("utmhid", CookieNumber.ToString());
 		locations.Add("utmr", "-");
 		
-		locations.Add("utmp", page);
+		locations.Add("utmp", WWW.EscapeURL(page));
 
 		locations.Add("utmac", accountid);
 		locations.Add("utmcc", "__utma" + q + k + "__utmz" + q + z);
