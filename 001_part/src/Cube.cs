@@ -625,7 +625,7 @@ public class Cube : MonoBehaviour
                 selection.Add(oFace);
                 this.selected.Add(selection);
             }
-            oFace.selectedStackIndex = this.selected.Count - 1;
+            oFace.selectedStackIndex = this.Selection_GetSideStack(oFace);
         }
         else
         {

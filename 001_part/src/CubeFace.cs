@@ -308,14 +308,15 @@ public class CubeFace : MonoBehaviour, ITouchable
 
 		AnimatorColor pAnimatorColor = flashObject.AddComponent<AnimatorColor> ();
 		pAnimatorColor.__completed = (pGameObject) => {
+			GameObject.Destroy (pMesh.mesh);
 			GameObject.Destroy (pGameObject);
 		};
 		pAnimatorColor.tween = Tween.Mode.Sin180;
 		pAnimatorColor.colorName = "_TintColor";
 		pAnimatorColor.to = new Color (1, 1, 1, 1);
 		pAnimatorColor.from = ColorHelper.RYBToRGB (color);
-		// Starts fully transparent in the face colour and eases toward white; the object destroys
-		// itself when the tween completes.
+		// Starts fully transparent in the face colour and eases toward white; the object and its
+		// mesh copy are destroyed when the tween completes.
 		pAnimatorColor.from.a = 0;
 		pAnimatorColor.Play (0.5f, Animator.Mode.OneShot);
 	}

@@ -158,10 +158,10 @@ public class HomeEnvironment
 			iTween.MoveTo(_rockSpring, iTween.Hash("position", ROCK_SPRING_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));
 			iTween.MoveTo(_rockSummer, iTween.Hash("position", ROCK_SUMMER_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));
 			iTween.MoveTo(_rockFall, iTween.Hash("position", ROCK_FALL_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));
-			// Only the winter rock tween carries the completion callback, and it always passes
-			// true. Because every tween has the same duration, this one stands for the whole
+			// Only the winter rock tween carries the completion callback, with the caller's
+			// activate flag. Because every tween has the same duration, this one stands for the whole
 			// group.
-			iTween.MoveTo(_rockWinter, iTween.Hash("position", ROCK_WINTER_TO, "time", delay, "oncompletetarget", _home.gameObject, "oncomplete", "OnIntroComplete", "oncompleteparams", true, "easetype", iTween.EaseType.easeOutQuart));
+			iTween.MoveTo(_rockWinter, iTween.Hash("position", ROCK_WINTER_TO, "time", delay, "oncompletetarget", _home.gameObject, "oncomplete", "OnIntroComplete", "oncompleteparams", activate, "easetype", iTween.EaseType.easeOutQuart));
 			iTween.MoveTo(_lockSummer, iTween.Hash("position", LOCK_SUMMER_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));
 			iTween.MoveTo(_lockFall, iTween.Hash("position", LOCK_FALL_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));
 			iTween.MoveTo(_lockWinter, iTween.Hash("position", LOCK_WINTER_TO, "time", delay, "easetype", iTween.EaseType.easeOutQuart));

@@ -69,7 +69,7 @@ public class InputButton {
 		// one-update edge.
 		downPast = down;
 		if(type == Type.Keyboard){
-			down = (Input.GetKeyDown(key));
+			down = (Input.GetKey(key));
 		}
 		else if(type == Type.Mouse){
 			down = Input.GetMouseButton((int)mouse);

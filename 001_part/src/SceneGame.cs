@@ -191,6 +191,9 @@ public class SceneGame: Scene
 			songIndex = 3;
 		}
 		
+		// Overrides the index worked out above, so song 2 is always the one kept or created.
+		songIndex = 2;
+		
 		if(music != null)
 		{
 			// Expects the clip object name to hold the song digit at character 6, as in "Music_2";
@@ -208,9 +211,6 @@ public class SceneGame: Scene
 			}
 		}
 	
-		// Overrides the index worked out above, so song 2 is always the one created.
-		songIndex = 2;
-		
 		music = AudioManager.instance.Make( "Music_" + songIndex);
 		music.Play();
 	}

@@ -60,6 +60,12 @@ namespace UnityEngine
 			return keysDown.Contains(key);
 		}
 
+		/// <summary>Held keys; the driver holds a key for one frame, so it is down in that frame alone.</summary>
+		public static bool GetKey(KeyCode key)
+		{
+			return keysDown.Contains(key);
+		}
+
 		public static bool GetMouseButton(int button)
 		{
 			return button == 0 && mouse;
