@@ -117,6 +117,10 @@ namespace Tests
 			Engine.Key(KeyCode.LeftArrow);
 			keys.Update();
 			Assert.True(keys.pressed);
+			// A key held on the next frames stays down, with no edge, until it is let go.
+			Engine.Key(KeyCode.LeftArrow);
+			keys.Update();
+			Assert.True(keys.down && !keys.pressed && !keys.released);
 			Engine.Step();
 			keys.Update();
 			Assert.True(keys.released && !keys.down);
