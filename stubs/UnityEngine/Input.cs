@@ -39,7 +39,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static Touch[] _touches = new Touch[0];
-		static readonly List<KeyCode> keysDown = new List<KeyCode>(), keysPast = new List<KeyCode>();
+		static readonly List<KeyCode> keysDown = new List<KeyCode>();
 		static bool mouse, mousePast;
 
 		public static bool multiTouchEnabled = true;
@@ -55,12 +55,7 @@ namespace UnityEngine
 			get { return _touches.Length; }
 		}
 
-		/// <summary>The frame a key goes down; one handed in on the frames after it is held.</summary>
-		public static bool GetKeyDown(KeyCode key)
-		{
-			return keysDown.Contains(key) && !keysPast.Contains(key);
-		}
-
+		/// <summary>A key handed in on consecutive frames is held.</summary>
 		public static bool GetKey(KeyCode key)
 		{
 			return keysDown.Contains(key);
@@ -108,8 +103,6 @@ namespace UnityEngine
 			mousePast = mouse;
 			mouse = fingers.Count > 0;
 			if (mouse) mousePosition = fingers[0];
-			keysPast.Clear();
-			keysPast.AddRange(keysDown);
 			keysDown.Clear();
 			keysDown.AddRange(keys);
 		}
