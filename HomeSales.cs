@@ -38,8 +38,6 @@ public class HomeSales
 		_background.alpha = 0;
 		_background.hidden = true;
 
-		Vector2 size = (ScreenUtil.type == ScreenUtil.IPAD) ? new Vector2(0.115f, 0.11f) : (ScreenUtil.type == ScreenUtil.IPAD_3) ? new Vector2(0.085f, 0.08f) : new Vector2(0.114f, 0.12f);
-		
 		// Rects are given in a 320x480 reference layout and converted by UiFix. They use a
 		// top-left origin, matching the flipped y in CheckRectangle.
 		_buyRect   = UiFix.getNRect320x480( 83,  390, 159, 58);

@@ -34,7 +34,6 @@ public class HomeSeasonUnlocked
 		if (!_initialized) Create();
 
 		string t = "Title" + season + ".png";
-		float dif = 0.109375f / 1000 * Screen.width;
 		_background.alpha = 0;
 		_background.hidden = true;
 		_background.alphaTo(0.2f, 1f, Easing.Quartic.easeOut);
@@ -52,16 +51,16 @@ public class HomeSeasonUnlocked
 		SceneHome.instance.StartCoroutine(Hide(season));
 		AudioManager.instance.Make("Unlock_0").Play();
 		
-		string sea = string.Empty;
+		string previousSeason = string.Empty;
 		// Unlocking a season means the previous one was completed, so the achievement and page are
 		// recorded for the prior season. Spring or an unknown name records nothing.
-		if (season == "Summer") {sea = "spring";}
-		else if (season == "Fall") {sea = "summer";}
-		else if (season == "Winter") {sea = "fall";}
+		if (season == "Summer") {previousSeason = "spring";}
+		else if (season == "Fall") {previousSeason = "summer";}
+		else if (season == "Winter") {previousSeason = "fall";}
 		
-		if (sea != string.Empty) {
-			GameCenterUtil.SaveAchievement("com.velrotia.qink." + sea + "Complete");
-			GAUtil.TrackPage("game/" + sea + "/complete");
+		if (previousSeason != string.Empty) {
+			GameCenterUtil.SaveAchievement("com.velrotia.qink." + previousSeason + "Complete");
+			GAUtil.TrackPage("game/" + previousSeason + "/complete");
 		}
 	}
 	

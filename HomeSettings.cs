@@ -47,9 +47,6 @@ public class HomeSettings {
 		_background.alpha = 0;
 		_background.hidden = true;
 
-		// EXTRA RATIO
-		Vector2 ratio = new Vector2 (0.000359375f * Screen.width, 0.0001312500f * Screen.height);
-
 		// BUTTONS
 		_soundOnButton = UIStateButton.create(_home.ui.settingsToolkit, "SoundOn.png", "SoundOn.png", 0, 0);
 		UiFix.scaleBackToNewScreen(_soundOnButton);

@@ -172,8 +172,6 @@ public class HomeUI {
 
 		yield return new WaitForSeconds(delay);
 
-		Rect normalizedRect = UiFix.getNRect(84,  92,  472, 769, 640, 960);
-
 		OnShowMoreGamesClose();
 	}
 	
@@ -197,7 +195,7 @@ public class HomeUI {
 				
 				// The scene loads only after the volume reaches zero. At 0.05 per frame, full
 				// volume takes 20 frames.
-				Application.LoadLevel("Scene Game");
+				Application.LoadLevel(SceneGame.NAME);
 			}
 		}
 		

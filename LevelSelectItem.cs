@@ -20,12 +20,12 @@ public class LevelSelectItem {
 
 		// Each season owns 12 consecutive global levels: Spring starts at 0, Summer at 12, Autumn
 		// at 24, and the rest at 36. For example, Autumn id 3 gives level 27.
-		_level = _id + ((int)season == 0 ? 0 : season == Level.Season.Summer ? 12 : season == Level.Season.Autumn ? 24 : 36);
+		_level = _id + (season == Level.Season.Spring ? 0 : season == Level.Season.Summer ? 12 : season == Level.Season.Autumn ? 24 : 36);
 		
 		// Levels beyond the progress list count as not won, so no index goes out of range.
 		bool alreadyWon     = _level < Player.progress.Count && Player.progress[_level].wins > 0;
 
-		string seasonName = (int)season == 0 
+		string seasonName = season == Level.Season.Spring 
 			? "Spring" 
 				: season == Level.Season.Summer 
 					? "Summer" 
@@ -37,7 +37,7 @@ public class LevelSelectItem {
 
 		// Only the grey variant is not playable, so both won levels and the current level accept
 		// taps.
-		CreateBox(linkage, linkage != "BoxClose" + seasonName + "BW.png" ? true : false);
+		CreateBox(linkage, linkage != "BoxClose" + seasonName + "BW.png");
 		CreateNumber(linkage);
 		
 		// The items appear one after another, about 0.067 s apart, so the twelfth item starts 0.73
@@ -68,19 +68,19 @@ public class LevelSelectItem {
 
 	private int GetActualLevel() {
 		int levelActual     = -1;
-		int levelDefualt    = 0;
+		int levelIndex      = 0;
 		foreach (PlayerProgress levelProgress in Player.progress) {
 			
 			if (levelProgress.wins == 0) {
-				levelActual  = levelDefualt;
+				levelActual  = levelIndex;
 				break;
 			}
 			
-			levelDefualt++;
+			levelIndex++;
 		}
 		
 		if (levelActual == -1) {
-			levelActual = levelDefualt;
+			levelActual = levelIndex;
 		}
 
 		return levelActual;
@@ -102,9 +102,8 @@ public class LevelSelectItem {
 		}
 	}
 	
-	private Vector2 SetLevelGrid(int nr) {
-		Vector2 position;
-		position = new Vector2 ();
+	private Vector2 GetGridPosition(int nr) {
+		Vector2 position = new Vector2 ();
 		int cols = 3;
 		int rows = 4;
 		Rect gridRect = new Rect (0.14238411f * Screen.width, 0.18653421f * Screen.height, 0.72516555f * Screen.width, 0.71192056f * Screen.height);
@@ -125,7 +124,7 @@ public class LevelSelectItem {
 	}
 
 	private void SetLevelGrid(UISprite sprite, int nr) {
-		var position = SetLevelGrid(nr);
+		var position = GetGridPosition(nr);
 		// The centre is turned into a top-left origin, and y is negated because the toolkit y axis
 		// points up.
 		sprite.localPosition = new Vector3(
@@ -139,7 +138,7 @@ public class LevelSelectItem {
 		_number = UIStateSprite.create(SceneHome.instance.ui.levelToolkit, (_id + 1 ) + ".png", 0, 0);
 		UiFix.scaleBackToNewScreen(_number, 640f, 960f, true); // fix bug black screen
 		
-		Vector2 position = SetLevelGrid(_id);
+		Vector2 position = GetGridPosition(_id);
 		// The number is placed one half of its own size up and to the left of the box's top-left
 		// corner, so it depends on _item already being created.
 		_number.localPosition = new Vector3(

@@ -125,8 +125,7 @@ public class LevelSelectUI
 	{
 		// Random.value is in [0,1], so this picks "MenuClick_0" or "MenuClick_1" (and
 		// "MenuClick_2" only when the value is exactly 1).
-		var click = AudioManager.instance.Make("MenuClick_" + (int)(UnityEngine.Random.value * 2));
-		click.Play();
+		AudioManager.instance.Make("MenuClick_" + (int)(UnityEngine.Random.value * 2)).Play();
 
 		RemoveItems();
 		HideLevelSelect();

@@ -13,8 +13,8 @@ public class Sparkles : MonoBehaviour {
 	// Use this for initialization
 	void Start () {}
 
-	public void SetState(int xSate) {
-		state = xSate;
+	public void SetState(int xState) {
+		state = xState;
 		transform.localScale = new Vector3 (SCALES[state], SCALES[state], SCALES[state] );
 	}
 

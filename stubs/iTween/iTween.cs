@@ -87,8 +87,7 @@ public class iTween : MonoBehaviour
 		t.args = args;
 		t.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1;
 		t.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0;
-		// TempleGlow names its ease type "easing"; the other callers "easetype".
-		object e = args.Contains("easetype") ? args["easetype"] : args["easing"];
+		object e = args["easetype"];
 		if (e is string) t.ease = (EaseType)Enum.Parse(typeof(EaseType), (string)e);
 		else t.ease = e != null ? (EaseType)e : EaseType.easeOutExpo;
 	}
