@@ -19,7 +19,7 @@ public class Cube : MonoBehaviour
     };
 
     public static Quaternion WINNING_ROTATION = Quaternion.Euler(new Vector3(45, 45, 45));
-    public static Vector3 WINNINF_AXIS = new Vector3(0, 1);
+    public static Vector3 WINNING_AXIS = new Vector3(0, 1);
     public const float FACES_FLAT_CYCLE_TIME = 0.8f;
 
     public GameObject cube;
@@ -93,7 +93,7 @@ public class Cube : MonoBehaviour
     {
         if (!Player.level.cubeLocked)
         {
-            Quaternion to = Quaternion.identity;
+            Quaternion to;
             Vector2 cock = this.Sides_GetCock();
             if (cock.x != 0 && oDir.y != 0)
             {
@@ -121,7 +121,7 @@ public class Cube : MonoBehaviour
     {
         if (!Player.level.cubeLocked)
         {
-            Quaternion to = Quaternion.identity;
+            Quaternion to;
             float degrees = 90f;
             MatchMap.Layout layout = this.Sides_GetLayout();
             if (layout == MatchMap.Layout.Face2Horizontal ||
@@ -209,7 +209,7 @@ public class Cube : MonoBehaviour
     {
         if (!Player.level.cubeLocked)
         {
-            Quaternion to = Quaternion.identity;
+            Quaternion to;
             Vector2 cock = this.Sides_GetCock();
             if (cock.x != 0 && oDir.y != 0)
             {
@@ -356,7 +356,7 @@ public class Cube : MonoBehaviour
     private void Level_Anim_Win_Lerp_SpinOut(float xRatio)
     {
         float ratio = WINNING_SPEED.Lerp(xRatio);
-        this.cube.transform.RotateAround(WINNINF_AXIS, ratio);
+        this.cube.transform.RotateAround(WINNING_AXIS, ratio);
     }
 
     public void Sides_Clear()
@@ -377,19 +377,19 @@ public class Cube : MonoBehaviour
     public Vector2 Sides_GetCock()
     {
         int i;
-        Vector3 euler;
+        Vector3 normal;
         bool none = true;
         Vector2 cock = new Vector2();
 
         for (i = 0; i < this.sides.Count; i++)
         {
-            euler = this.sides[i].normal;
-            euler.x = Mathf.Round(euler.x * 10);
-            euler.y = Mathf.Round(euler.y * 10);
-            euler.z = Mathf.Round(euler.z * 10);
-            if (euler.x == 10 ||
-                euler.y == 10 ||
-                euler.z == 10)
+            normal = this.sides[i].normal;
+            normal.x = Mathf.Round(normal.x * 10);
+            normal.y = Mathf.Round(normal.y * 10);
+            normal.z = Mathf.Round(normal.z * 10);
+            if (normal.x == 10 ||
+                normal.y == 10 ||
+                normal.z == 10)
             {
                 none = false;
                 break;
@@ -397,11 +397,11 @@ public class Cube : MonoBehaviour
 
             // Only a side that is tilted on exactly one of x or y and faces the viewer sets the
             // tilt; a later side that matches overwrites an earlier one.
-            if ((euler.x == 0 && Mathf.Abs(euler.y) == 7 && euler.z > 0) ||
-                (Mathf.Abs(euler.x) == 7 && euler.y == 0 && euler.z > 0))
+            if ((normal.x == 0 && Mathf.Abs(normal.y) == 7 && normal.z > 0) ||
+                (Mathf.Abs(normal.x) == 7 && normal.y == 0 && normal.z > 0))
             {
-                cock.x = euler.x/7;
-                cock.y = euler.y/7;
+                cock.x = normal.x/7;
+                cock.y = normal.y/7;
             }
         }
 
@@ -419,7 +419,7 @@ public class Cube : MonoBehaviour
     public MatchMap.Layout Sides_GetLayout()
     {
         int i;
-        Vector3 euler;
+        Vector3 normal;
 
         MatchMap.Layout layout = MatchMap.Layout.Face1;
         
@@ -445,22 +445,22 @@ public class Cube : MonoBehaviour
         {
             for (i = 0; i < this.sides.Count; i ++)
             {
-                euler = this.sides[i].normal;
-                euler.x = Mathf.Round(euler.x * 10);
-                euler.y = Mathf.Round(euler.y * 10);
-                euler.z = Mathf.Round(euler.z * 10);
+                normal = this.sides[i].normal;
+                normal.x = Mathf.Round(normal.x * 10);
+                normal.y = Mathf.Round(normal.y * 10);
+                normal.z = Mathf.Round(normal.z * 10);
 
-                if (Mathf.Abs(euler.x) == 7 && Mathf.Abs(euler.z) == 7)
+                if (Mathf.Abs(normal.x) == 7 && Mathf.Abs(normal.z) == 7)
                 {
                     layout = MatchMap.Layout.Face2Horizontal;
                     break;
                 }
-                else if (Mathf.Abs(euler.y) == 7 && Mathf.Abs(euler.z) == 7)
+                else if (Mathf.Abs(normal.y) == 7 && Mathf.Abs(normal.z) == 7)
                 {
                     layout = MatchMap.Layout.Face2Vertical;
                     break;
                 }
-                else if (Mathf.Abs(euler.x) == 7 && Mathf.Abs(euler.y) == 7)
+                else if (Mathf.Abs(normal.x) == 7 && Mathf.Abs(normal.y) == 7)
                 {
                     layout = MatchMap.Layout.Face1Skew;
                     break;
@@ -743,7 +743,7 @@ public class Cube : MonoBehaviour
         for (i = 0; i < this.sides.Count; i++)
         {
             // Only sides whose normal points toward the camera by more than 0.1 count as visible.
-            if (Vector3.Dot(this.sides[i].normal, Vector3.back) > VERTEX_SNAP_THRESHOLD)
+            if (Vector3.Dot(this.sides[i].normal, Vector3.back) > CubeFace.DOT_THRESHOLD)
             {
                 flat.AddRange(this.sides[i].faces);
             }

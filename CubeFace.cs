@@ -292,9 +292,9 @@ public class CubeFace : MonoBehaviour, ITouchable
 	{
 		flashObject = new GameObject ();
 		MeshRenderer pMeshRenderer = flashObject.AddComponent<MeshRenderer>();
-		MeshFilter pMesh = flashObject.AddComponent<MeshFilter>();
+		MeshFilter pMeshFilter = flashObject.AddComponent<MeshFilter>();
 
-		pMesh.mesh = Instantiate (mesh) as Mesh;
+		pMeshFilter.mesh = Instantiate (mesh) as Mesh;
 		pMeshRenderer.material = ReferenceManager.INSTANCE.Materials_GetByName ("Cube_Flash");
 
 		flashObject.transform.parent = transform.parent;
@@ -308,7 +308,7 @@ public class CubeFace : MonoBehaviour, ITouchable
 
 		AnimatorColor pAnimatorColor = flashObject.AddComponent<AnimatorColor> ();
 		pAnimatorColor.__completed = (pGameObject) => {
-			GameObject.Destroy (pMesh.mesh);
+			GameObject.Destroy (pMeshFilter.mesh);
 			GameObject.Destroy (pGameObject);
 		};
 		pAnimatorColor.tween = Tween.Mode.Sin180;
