@@ -31,14 +31,14 @@ public class Level {
 	
 	//*******************************************************************
 	
-	public Level(string pTitle, string pMessage, string pImage, LevelPart[] pParts, int[,] pColors, byte[,] pPreset, LevelTrigger[] pTiggers, Season pSeason, bool pCubeLocked, bool pHideMiniCube, bool pShowNextArrow){
+	public Level(string pTitle, string pMessage, string pImage, LevelPart[] pParts, int[,] pColors, byte[,] pPreset, LevelTrigger[] pTriggers, Season pSeason, bool pCubeLocked, bool pHideMiniCube, bool pShowNextArrow){
 		title = pTitle;
 		message = pMessage;
 		image = pImage;
 		parts = pParts;
 		colors = pColors;
 		preset = pPreset;
-		triggers = pTiggers;
+		triggers = pTriggers;
 		season = pSeason;
 		cubeLocked = pCubeLocked;
 		hideMiniCube = pHideMiniCube;

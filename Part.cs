@@ -149,8 +149,6 @@ public class Part : MonoBehaviour, ITouchable
 	
 	public static Part Make( PartDefinition pDefinition )
 	{
-		Part part;
-		
 		GameObject gameObject = new GameObject( "Part" );
 		
 		MeshFilter filter = gameObject.AddComponent< MeshFilter>();
@@ -160,8 +158,6 @@ public class Part : MonoBehaviour, ITouchable
 		gameObject.AddComponent< MeshRenderer >();
 		gameObject.AddComponent< MeshCollider >();
 		
-		part = gameObject.AddComponent< Part >();
-		
-		return part;
+		return gameObject.AddComponent< Part >();
 	}
 }

@@ -152,7 +152,7 @@ public class PartManager : MonoBehaviour
 		for (int i = 0; i < parts.Count; i++)
 		{
 			parts[i].index = i;
-			parts[i].position = new Vector3((float)i * SPACING, _verticalOffset, 0f);
+			parts[i].position = new Vector3(i * SPACING, _verticalOffset, 0f);
 		}
 
 		this.Lines_Render();
@@ -208,7 +208,7 @@ public class PartManager : MonoBehaviour
 			line.transform.parent = this.transform;
 			lines.Add(line);
 			// 5.725 is half of SPACING, which centres divider i between parts i and i+1.
-			line.transform.localPosition = new Vector3(5.725f + (float)i * SPACING, _verticalOffset, 0f);
+			line.transform.localPosition = new Vector3(5.725f + i * SPACING, _verticalOffset, 0f);
 		}
 	}
 
@@ -218,10 +218,10 @@ public class PartManager : MonoBehaviour
 	/// </summary>
 	public void Floating_Start(int xPartIndex)
 	{
-		LevelPart partLevelLevel = LevelManager.CATALOG[Player.levelIndex].parts[xPartIndex];
-		PartDefinition part = PartDefinition.CATALOG[partLevelLevel.partIndex];
+		LevelPart levelPart = LevelManager.CATALOG[Player.levelIndex].parts[xPartIndex];
+		PartDefinition part = PartDefinition.CATALOG[levelPart.partIndex];
 		this.floatingPart = Part.Make(part);
-		this.floatingPart.Init(this, part, partLevelLevel.colorIndex, partLevelLevel.material, xPartIndex);
+		this.floatingPart.Init(this, part, levelPart.colorIndex, levelPart.material, xPartIndex);
 		this.floatingPart.transform.parent = SceneGame.instance.transform;
 		this.floatingPart.active = false; //Since this is not dragged from the tray, this needs to be false to enable it to receive input.
 		this.floatingPart.transform.localScale = new Vector3(2f, 2f, 2f);
@@ -349,8 +349,6 @@ public class PartManager : MonoBehaviour
 
 	private int Floating_GetIndex()
 	{
-		int index = 0;
-		
 		Vector3 mousePos = SceneGame.inputTouch.eventPosition;
 		// Converts the touch from screen space to tray-local space by hand, from pixels to ortho
 		// world units. The y axis is flipped because eventPosition is measured from the top.
@@ -368,9 +366,7 @@ public class PartManager : MonoBehaviour
 		
 		// The clamp upper bound is Count, not Count-1, so a drop past the last part appends. For
 		// example, x = 25 with SPACING 11.45 rounds to slot 2.
-		index = (int)Mathf.Clamp(Mathf.Round(mousePos.x / SPACING), 0f, parts.Count);
-
-		return index;
+		return (int)Mathf.Clamp(Mathf.Round(mousePos.x / SPACING), 0f, parts.Count);
 	}
 
 	public int Floating_ApplySelected()
@@ -446,7 +442,7 @@ public class PartManager : MonoBehaviour
 			if (Vector3.Distance(this.transform.localPosition, scrollMoveTo) > PartManager.SCROLL_MOVE_THRESHOLD)
 			{
 				float dist = Vector3.Distance(this.transform.localPosition, this.scrollMoveTo);
-				float how = dist * PartManager.SCROLL_MOVE_MULTI;
+				float delta = dist * PartManager.SCROLL_MOVE_MULTI;
 				float t = 1f;
 
 				if (dist > 0f)
@@ -454,7 +450,7 @@ public class PartManager : MonoBehaviour
 					// t = 4 * deltaTime, so each frame closes a fixed fraction of the gap (an
 					// exponential ease), about 6.7% at 60 fps. The clamp to 1 avoids overshoot on
 					// long frames.
-					t = Mathf.Clamp((how * Time.deltaTime) / dist, 0f, 1f);
+					t = Mathf.Clamp((delta * Time.deltaTime) / dist, 0f, 1f);
 				}
 
 				this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, scrollMoveTo, t);
@@ -471,8 +467,6 @@ public class PartManager : MonoBehaviour
 	//Position is adjusted for touch down movement ONLY.  Overshoots and floating object "slide" checks done elsewhere.
 	private void Scroll_Bound()
 	{
-		float leftOffset = (0.2f / 64) * Screen.width;
-
 		//Get rendering aspect for placing parts bar at left (or at center depending on scroll and part count).
 		float h = Camera.main.orthographicSize * 2f;
 		float w = (h / Screen.height) * Screen.width;

@@ -72,7 +72,7 @@ public class SceneGame: Scene
 	
 	// Edit
 	
-	List<string>										editFlastFaces			= new List<string>();
+	List<string>										editFlatFaces			= new List<string>();
 	
 	#endregion
 	
@@ -632,17 +632,14 @@ public class SceneGame: Scene
 	
 	public void Edit_FlatFaceAdd(int xIndex)
 	{
-		editFlastFaces.Add(xIndex.ToString());
+		editFlatFaces.Add(xIndex.ToString());
 	}
 	
 	private void Edit_FlatFaceFlush()
 	{
-		string edit = "\n " + cube.layout.ToString() + "\n";
+		string edit = "\t\t\t\t\t\tnew byte[]{" + String.Join(",", editFlatFaces.ToArray()) + "},";
 		
-		// Replaces the layout string built above, so only the face byte list is logged.
-		edit = "\t\t\t\t\t\tnew byte[]{" + String.Join(",", editFlastFaces.ToArray()) + "},";
-		
-		editFlastFaces.Clear();
+		editFlatFaces.Clear();
 		DebugHelper.Log(edit);
 	}
 	
