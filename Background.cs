@@ -194,7 +194,7 @@ public class Background : MonoBehaviour, ITouchable
 
 		pressed = true;
 		GameUI.homePressed = false;
-		GameUI.helpPressed = false;
+		GameUI.resetPressed = false;
 
 		CheckInputPosition ();
 	}

@@ -46,13 +46,11 @@ public class DialogManager : MonoBehaviour
 	
 	public void WorldHalt()
 	{
-		Scene oScene = SceneGame.instance;
-		oScene.Pause();
+		SceneGame.instance.Pause();
 	}
 	
 	public void WorldResume()
 	{
-		Scene oScene = SceneGame.instance;
-		oScene.Resume();
+		SceneGame.instance.Resume();
 	}
 }

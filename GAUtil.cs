@@ -23,8 +23,6 @@ public static class GAUtil {
 	public static string FormatLevel(int level) {
 		// Zero-based level to a one-based two-digit label: 0 gives "01", 9 gives "10".
 		level++;
-		string f = level > 9 ? level.ToString() : "0" + level.ToString();
-		
-		return f;
+		return level > 9 ? level.ToString() : "0" + level.ToString();
 	}
 }

@@ -13,7 +13,7 @@ public class GameUI
 	public static SpriteManager spriteManager;
 	
 	public static Sprite spriteHome;
-	public static Sprite spriteHelp;
+	public static Sprite spriteReset;
 	public static Sprite spriteTray;
 	
 	private static UIStateSprite _doorLeft;
@@ -28,7 +28,7 @@ public class GameUI
 	// STATIC VARIABLES
 	
 	public static bool homePressed;
-	public static bool helpPressed;
+	public static bool resetPressed;
 
 	// pseudo frame rate independent stuff
 	
@@ -72,9 +72,9 @@ public class GameUI
 		UiFix.scaleBackToNewScreen(spriteTray);
 		spriteTray.position = new Vector2( 0, Screen.height - spriteTray.height );
 
-		spriteHelp = Sprite.Make( spriteManager, SpriteManager.SpriteMaterial.Diffuse, spriteManager.Textures_GetByName( "Reset" ) );
-		spriteHelp.scale = (Vector2.one * 0.35f / 320.0f) * Screen.width;
-		spriteHelp.position = new Vector2( 0, 0 );	
+		spriteReset = Sprite.Make( spriteManager, SpriteManager.SpriteMaterial.Diffuse, spriteManager.Textures_GetByName( "Reset" ) );
+		spriteReset.scale = (Vector2.one * 0.35f / 320.0f) * Screen.width;
+		spriteReset.position = new Vector2( 0, 0 );	
 		
 		// OVERLAY
 		
@@ -96,7 +96,7 @@ public class GameUI
 		animator = spriteHome.gameObject.AddComponent<AnimatorColor>();
 		animator.colorName = "_TintColor";
 		
-		animator = spriteHelp.gameObject.AddComponent<AnimatorColor>();
+		animator = spriteReset.gameObject.AddComponent<AnimatorColor>();
 		animator.colorName = "_TintColor";
 		
 		animator = spriteTray.gameObject.AddComponent<AnimatorColor>();
@@ -117,7 +117,7 @@ public class GameUI
 		
 		// Home and reset start invisible until Nav_FadeIn brings them in.
 		spriteHome.alpha = 0.0f;
-		spriteHelp.alpha = 0.0f;
+		spriteReset.alpha = 0.0f;
 		
 		Events_Set();
 		
@@ -188,7 +188,7 @@ public class GameUI
 		AnimatorColor animator;
 		
 		// Fades the same three sprites that Nav_FadeOut fades.
-		Sprite[] sprites = { spriteHelp, spriteHome, spriteTray };
+		Sprite[] sprites = { spriteReset, spriteHome, spriteTray };
 		
 		foreach( Sprite sprite in sprites )
 		{
@@ -208,7 +208,7 @@ public class GameUI
 	{
 		AnimatorColor animator;
 		
-		Sprite[] sprites = { spriteHelp, spriteHome, spriteTray };
+		Sprite[] sprites = { spriteReset, spriteHome, spriteTray };
 		
 		foreach( Sprite sprite in sprites )
 		{
@@ -342,23 +342,23 @@ public class GameUI
 			}					
 		);
 		
-		spriteHelp.hitArea.width *= 0.8f;
-		spriteHelp.hitArea.height *= 0.8f;
+		spriteReset.hitArea.width *= 0.8f;
+		spriteReset.hitArea.height *= 0.8f;
 		
-		spriteHelp.Events_Set
+		spriteReset.Events_Set
 		(
 			delegate( Sprite pSprite )
 			{
 				if(!SceneGame.instance.parts.floatingActive){
-					helpPressed = true;			
+					resetPressed = true;			
 				}
 			},
 			delegate( Sprite pSprite )
 			{									
 				// Reset requires both the press and no floating piece at release time.
-				if(!SceneGame.instance.parts.floatingActive && helpPressed )
+				if(!SceneGame.instance.parts.floatingActive && resetPressed )
 				{	
-					helpPressed = false;		
+					resetPressed = false;		
 					
 					AudioManager.instance.Make( "MenuClick_" + (int)(UnityEngine.Random.value * 2) ).Play();
 

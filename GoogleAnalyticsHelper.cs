@@ -49,15 +49,15 @@ public sealed class GoogleAnalyticsHelper
 		// identifier carries over between hits.
 		long RndNum = UnityEngine.Random.Range(10000000, 99999999);
 		long CookieNumber = UnityEngine.Random.Range(1000000000, 2000000000);
-		long getEpochTime = GetEpochTime();
+		long epochTime = GetEpochTime();
 
-		string q = "%3D";
-		string p = "%7C";
+		string escapedEquals = "%3D";
+		string escapedPipe = "%7C";
 		
-		string k = RndNum + "." + CookieNumber + "." + getEpochTime+ "." +  getEpochTime+ "." +  getEpochTime + ".2" + WWW.EscapeURL(";") + WWW.EscapeURL("+");
+		string utma = RndNum + "." + CookieNumber + "." + epochTime+ "." +  epochTime+ "." +  epochTime + ".2" + WWW.EscapeURL(";") + WWW.EscapeURL("+");
 		
-		string Source = "utmcsr" + q + "(direct)" + p + "utmccn" + q + "(direct)" + p + "utmcmd" + q + "(none)"+ WWW.EscapeURL(";");
-		string z = RndNum + "." + getEpochTime + ".2.2."+ Source;
+		string Source = "utmcsr" + escapedEquals + "(direct)" + escapedPipe + "utmccn" + escapedEquals + "(direct)" + escapedPipe + "utmcmd" + escapedEquals + "(none)"+ WWW.EscapeURL(";");
+		string utmz = RndNum + "." + epochTime + ".2.2."+ Source;
 		
 		// An empty page falls back to the current scene name.
 		if (page.Length == 0) page = Application.loadedLevelName;
@@ -81,7 +81,7 @@ public sealed class GoogleAnalyticsHelper
 		locations.Add("utmp", WWW.EscapeURL(page));
 
 		locations.Add("utmac", accountid);
-		locations.Add("utmcc", "__utma" + q + k + "__utmz" + q + z);
+		locations.Add("utmcc", "__utma" + escapedEquals + utma + "__utmz" + escapedEquals + utmz);
 		
 		// Event fields go out only when both category and action are set, and the value only with
 		// a label: ("menu","tap","play",3) gives 5(menu*tap*play)(3).
@@ -110,7 +110,7 @@ public sealed class GoogleAnalyticsHelper
 		string url = "http://www.google-analytics.com/__utm.gif?" + string.Join("&", (string[])arrMatches.ToArray(typeof(string)));
 		
 		// The request starts when the WWW is constructed; its response is never read.
-		WWW stats = new WWW(url);
+		new WWW(url);
     }
 	
     private long GetEpochTime()
@@ -119,7 +119,6 @@ public sealed class GoogleAnalyticsHelper
         System.DateTime Epoch = System.Convert.ToDateTime("1/1/1970 0:00:00 AM"); ;
         System.TimeSpan Span = Then.Subtract(Epoch);
         // Whole seconds since 1970 by the local clock; fractions are dropped.
-        long returnValue = (Span.Days * 24 + Span.Hours) * 60 * 60 + (Span.Minutes * 60) + Span.Seconds;
-        return returnValue;
+        return (Span.Days * 24 + Span.Hours) * 60 * 60 + (Span.Minutes * 60) + Span.Seconds;
     }
 }

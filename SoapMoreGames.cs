@@ -388,9 +388,9 @@ public class SoapMoreGames : MonoBehaviour
 				
 				// rotation
 				Vector2 spinnerCenter = new Vector2( Screen.width / 2f ,Screen.height / 2f) ;
-				float rotationDegreesPerSecond = 0.4f;
-				// The modulo makes one full turn every 0.4 seconds, despite the variable name.
-				float angle = Time.time % rotationDegreesPerSecond / rotationDegreesPerSecond * 360;
+				float secondsPerTurn = 0.4f;
+				// The modulo makes one full turn every 0.4 seconds.
+				float angle = Time.time % secondsPerTurn / secondsPerTurn * 360;
 				
 				GUIUtility.RotateAroundPivot(angle, spinnerCenter );
 				

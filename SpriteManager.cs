@@ -145,8 +145,8 @@ public class SpriteManager : MonoBehaviour
 	/// </summary>
 	public static void Textures_Mix_Color(int pSourceWidth, int pSourceHeight, int pDestWidth, int pDestHeight, int pX, int pY, ref Color[] pSource, ref Color[] pDestination)
 	{
-		int i = 0;
-		int j = 0;
+		int i;
+		int j;
 		 
 		pY = pDestHeight - pY - pSourceHeight;
 		 
@@ -168,8 +168,8 @@ public class SpriteManager : MonoBehaviour
 	
 	public static void Textures_Add_Color(int pSourceWidth, int pSourceHeight, int pDestWidth, int pDestHeight, int pX, int pY, ref Color[] pSource, ref Color[] pDestination)
 	{
-		int i = 0;
-		int j = 0;
+		int i;
+		int j;
 		 
 		pY = pDestHeight - pY - pSourceHeight;
 		 
@@ -254,7 +254,7 @@ public class SpriteManager : MonoBehaviour
 	
 	private void Sprite_Hit_Update() 
 	{
-		Sprite overSprite = null;
+		Sprite overSprite;
 		
 		if( hitCount > 0 && inputCount > 0) 
 		{
