@@ -3,17 +3,13 @@ using UnityEngine;
 public class ColorHelper {
 
 	public static Color RGBA(byte pR, byte pG, byte pB, byte pA) {
-		Color vColor = new Color(pR / 255.0f, pG / 255.0f, pB / 255.0f, pA / 255.0f);
-		
-		return vColor;
+		return new Color(pR / 255.0f, pG / 255.0f, pB / 255.0f, pA / 255.0f);
 	}
 	
 	public static Color Tint(byte pR, byte pG, byte pB, byte pA) {
 		// Halves every channel including alpha; 255 becomes 127 because the byte cast truncates
 		// 127.5.
-		Color vColor = ColorHelper.RGBA((byte)(pR*0.5f), (byte)(pG*0.5f), (byte)(pB*0.5f), (byte)(pA*0.5f));
-		
-		return vColor;
+		return ColorHelper.RGBA((byte)(pR*0.5f), (byte)(pG*0.5f), (byte)(pB*0.5f), (byte)(pA*0.5f));
 	}
 	
 	/// <summary>
@@ -66,9 +62,7 @@ public class ColorHelper {
 	}
 	
 	public static Color RYBToRGB(float pR, float pY, float pB) {
-		Color vCol = new Color(RYB_R(pR, pY, pB), RYB_G(pR, pY, pB), RYB_B(pR, pY, pB), 1.0f);
-		
-		return vCol;
+		return new Color(RYB_R(pR, pY, pB), RYB_G(pR, pY, pB), RYB_B(pR, pY, pB), 1.0f);
 	}
 	
 	public static Color RYBToRGB(Vector3 pColor) {

@@ -47,8 +47,7 @@ public class Game {
 		if(!initialized){
 			initialized = true;
 			Application.targetFrameRate = 40; //NOTE: Setting Coroutine refresh rate here.
-			string sPath = Application.dataPath;
-			PATH_SAVEGAME = sPath + "/" + PATH_SAVEGAME;
+			PATH_SAVEGAME = Application.dataPath + "/" + PATH_SAVEGAME;
 			LevelManager.Init();
 			Player.Init();
 		}

@@ -80,12 +80,12 @@ public class Line2D {
 	/// repeat until none changes.
 	/// </summary>
 	public static void Optimise (ref List<Line2D> aLines, float xDotThreshold, float xSnapThreshold) {
-		bool aLength = true;
-		bool aInFrom = false;
-		bool aInTo = false;
+		bool aChanged = true;
+		bool aInFrom;
+		bool aInTo;
 		
-		while (aLength) {
-			aLength = false;
+		while (aChanged) {
+			aChanged = false;
 			for (int j = 0, lj = aLines.Count; j < lj; j++) {
 				aInFrom = false;
 				aInTo = false;
@@ -106,28 +106,28 @@ public class Line2D {
 								}else{
 									aLines.RemoveAt(j);
 								}
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].to, aLines[k].to) < xSnapThreshold) {
 								// j keeps its free end and takes k's other end as its new to.
 								aLines[j].to = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].from, aLines[k].from) < xSnapThreshold) {
 								aLines[j].from = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].to, aLines[k].from) < xSnapThreshold) {
 								aLines[j].to = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].from, aLines[k].to) < xSnapThreshold) {
 								aLines[j].from = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}
 						}
@@ -138,12 +138,12 @@ public class Line2D {
 						   Vector2.Distance(aLines[j].to, aLines[k].to) < xSnapThreshold) { aInTo = true; }
 					}
 				}
-				if(aLength) { break; }
+				if(aChanged) { break; }
 				// A line with a free end is removed, so only lines with both ends connected
 				// remain: a lone segment is dropped, a triangle stays.
 				if (!aInFrom || !aInTo) {
 					aLines.RemoveAt(j);
-					aLength = true;
+					aChanged = true;
 					break;
 				}
 				
@@ -155,12 +155,12 @@ public class Line2D {
 	/// free-ended lines.
 	/// </summary>
 	public static void __Optimise (ref List<Line2D> aLines, float xDotThreshold, float xSnapThreshold) {
-		bool aLength = true;
-		bool aInFrom = false;
-		bool aInTo = false;
+		bool aChanged = true;
+		bool aInFrom;
+		bool aInTo;
 
-		while (aLength) {
-			aLength = false;
+		while (aChanged) {
+			aChanged = false;
 			for (int j = 0, lj = aLines.Count; j < lj; j++) {
 				aInFrom = false;
 				aInTo = false;
@@ -171,22 +171,22 @@ public class Line2D {
 							if(Vector2.Distance(aLines[j].to, aLines[k].to) < xSnapThreshold) {
 								aLines[j].to = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].from, aLines[k].from) < xSnapThreshold) {
 								aLines[j].from = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].to, aLines[k].from) < xSnapThreshold) {
 								aLines[j].to = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector2.Distance(aLines[j].from, aLines[k].to) < xSnapThreshold) {
 								aLines[j].from = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}
 						}
@@ -196,7 +196,7 @@ public class Line2D {
 						   Vector2.Distance(aLines[j].to, aLines[k].to) < xSnapThreshold) { aInTo = true; }
 					}
 				}
-				if(aLength) { break; }
+				if(aChanged) { break; }
 			}
 		}
 	}

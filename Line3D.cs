@@ -48,9 +48,9 @@ public class Line3D {
 	/// RemoveAt; no duplicate or free-end removal as in Line2D.
 	/// </summary>
 	public static void Optimise (ref List<Line3D> aLines, float xDotThreshold, float xSnapThreshold) {
-		bool aLength = true;
-		while (aLength) {
-			aLength = false;
+		bool aChanged = true;
+		while (aChanged) {
+			aChanged = false;
 			for (int j = 0, lj = aLines.Count; j < lj; j++) {
 				for (int k = 0, lk = aLines.Count; k < lk; k++) {
 					if(k!=j) {
@@ -60,28 +60,28 @@ public class Line3D {
 								// j keeps its free end and takes k's other end.
 								aLines[j].to = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector3.Distance(aLines[j].from, aLines[k].from) < xSnapThreshold) {
 								aLines[j].from = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector3.Distance(aLines[j].to, aLines[k].from) < xSnapThreshold) {
 								aLines[j].to = aLines[k].to;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}else if(Vector3.Distance(aLines[j].from, aLines[k].to) < xSnapThreshold) {
 								aLines[j].from = aLines[k].from;
 								aLines.RemoveAt(k);
-								aLength = true;
+								aChanged = true;
 								break;
 							}
 						}
 					}
 				}
-				if(aLength) { break; }
+				if(aChanged) { break; }
 			}
 		}
 	}

@@ -48,13 +48,13 @@ public class ShaderTextureSequence : MonoBehaviour {
 		time = 0;
 	}
 	protected void Render () {
-		float aFrameSize = (float)frameSize / (float)textureSize;
+		float aFrameSize = (float)frameSize / textureSize;
 		// frameSize 128 in textureSize 1024 makes cells 0.125 wide; frame 9 gives offset (1.125,
 		// 0.75).
 		Vector4 aVector = new Vector4(frame * aFrameSize, 1-aFrameSize - Mathf.Floor(frame * aFrameSize) * aFrameSize, 0, 0);
 		renderer.material.SetVector("_UV", aVector);
 	}
 	private void SetShader () {
-		renderer.material.SetFloat("_Grid", (float)frameSize / (float)textureSize);
+		renderer.material.SetFloat("_Grid", (float)frameSize / textureSize);
 	}
 }
