@@ -274,8 +274,8 @@ public class HomeUI {
 		AudioManager.instance.Make("MenuMusic_0").Play();
 
 		if (isIntro) {
-			// STARTS LIGHTNING EFFECT
-			SceneHome.instance.StartCoroutine( StartLightining() );
+			// STARTS LIGHTING EFFECT
+			SceneHome.instance.StartCoroutine( StartLighting() );
 
 			// SHOW PLAY BUTTON
 			SceneHome.instance.StartCoroutine( ShowPlayButton() );
@@ -298,7 +298,7 @@ public class HomeUI {
 		_splashScreen.transform.localScale = scale_;
 	}
 
-	private IEnumerator StartLightining () {
+	private IEnumerator StartLighting () {
 		yield return new WaitForSeconds(0.35f);
 		_updatingLight = true;
 	}

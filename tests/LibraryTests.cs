@@ -1,4 +1,4 @@
-// Tests of the library parts and components (jobs 24 to 28 of JOBS.md), each from an empty world.
+// Tests of the library parts and components, each from an empty world.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +32,7 @@ namespace Tests
 			return r;
 		}
 
-		#region Job 24: timed actions
+		#region Timed actions
 
 		[Fact]
 		public void TimedActionStepsEveryFrameAfterItsDelayAndCompletes()
@@ -70,7 +70,7 @@ namespace Tests
 
 		#endregion
 
-		#region Job 25: animators
+		#region Animators
 
 		[Fact]
 		public void OneShotTransformSnapsToItsStartPlaysToItsEndPoseAndCallsCompletion()
@@ -229,7 +229,7 @@ namespace Tests
 
 		#endregion
 
-		#region Job 26: texture sequences
+		#region Texture sequences
 
 		[Fact]
 		public void TextureSequenceStepsItsFramesLoopsAndStops()
@@ -284,7 +284,7 @@ namespace Tests
 
 		#endregion
 
-		#region Job 27: geometry and colour helpers
+		#region Geometry and colour helpers
 
 		[Fact]
 		public void Line2DOptimiseMergesDropsDuplicatesAndFreeEndsLeavingTheClosedShape()
@@ -448,7 +448,7 @@ namespace Tests
 
 		#endregion
 
-		#region Job 28: scene helpers
+		#region Scene helpers
 
 		[Fact]
 		public void FXManagerClonesTheNamedEffectAtThePointUnderItself()
